@@ -44,9 +44,9 @@ namespace Obvivia.Interfaces.Imaging
 			Dispose(true);
 		}
 		/// <summary>
-		/// Errors from releasing the bitmap are swallowed so that disposal, including the finalizer
-		/// path, never throws. The reference is cleared in all cases, so a second call does
-		/// nothing.
+		/// Errors from releasing the bitmap are swallowed so that disposal never throws. The
+		/// finalizer path leaves the bitmap alone, as a caller may still hold it. The reference is
+		/// cleared in all cases, so a second call does nothing.
 		/// </summary>
 		protected virtual void Dispose(bool Disposing)
 		{
@@ -54,7 +54,7 @@ namespace Obvivia.Interfaces.Imaging
 			{
 				try
 				{
-					if (bDisposeBitmap && bmp != null)
+					if (Disposing && bDisposeBitmap && bmp != null)
 					{
 						bmp.Dispose();
 					}

@@ -82,6 +82,13 @@ namespace Obvivia.Interfaces.Imaging.Tests
 			Bitmap bmpFreed = new Bitmap(2, 2);
 			new SurfaceBitmap(bmpFreed, true).Dispose();
 			Assert.Throws<ArgumentException>(() => bmpFreed.Width);
+
+			// A wrapper dropped without Dispose leaves its bitmap to the caller who still uses it.
+			Func<Bitmap> fnDrop = () => new SurfaceBitmap(new Bitmap(2, 2), true).Bitmap;
+			Bitmap bmpUsed = fnDrop();
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+			Assert.Equal(2, bmpUsed.Width);
 		}
 	}
 }
