@@ -260,15 +260,12 @@ namespace Obvivia.Interfaces.Imaging
 				ptEnd = pt1;
 			}
 
-			// Keeps the unmirrored test point so its Y can be negated once below.
-			PointF ptTest2 = ptTest;
-
 			// mirror the Y axis so that Y increases along the segment
 			if (ptStart.Y > ptEnd.Y)
 			{
 				ptStart = new PointF(ptStart.X, -ptStart.Y);
 				ptEnd = new PointF(ptEnd.X, -ptEnd.Y);
-				ptTest = new PointF(ptTest.X, -ptTest2.Y);
+				ptTest = new PointF(ptTest.X, -ptTest.Y);
 			}
 
 			// translate the segment so it starts at the origin
