@@ -328,12 +328,12 @@ namespace Obvivia.Interfaces.Imaging
 
 		public static float RadiansToDegress(float nRadians)
 		{
-			return ((nRadians * 180.0f) / 3.1415927f);
+			return ((nRadians * 180.0f) / (float)Math.PI);
 		}
 
 		public static float DegressToRadians(float nDegrees)
 		{
-			return ((nDegrees * 3.1415927f) / 180.0f);
+			return ((nDegrees * (float)Math.PI) / 180.0f);
 		}
 	}
 }
