@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using Obvivia.Interfaces.Imaging;
 
 namespace Obvivia.Interfaces.Imaging
 {
