@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using Obvivia.Interfaces.Imaging;
 using Xunit;
 
 namespace Obvivia.Interfaces.Imaging.Tests

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
-using Obvivia.Interfaces.Imaging;
 using Xunit;
 
 namespace Obvivia.Interfaces.Imaging.Tests
